@@ -36,14 +36,13 @@ namespace UnityEngine.InputSystem
 
     public class InputAction
     {
+        private readonly InputActionMap map;
         private bool pressed;
 
         internal InputAction(InputActionMap map)
         {
-            actionMap = map;
+            this.map = map;
         }
-
-        public InputActionMap actionMap { get; }
 
         public event Action<CallbackContext> performed;
 
@@ -52,7 +51,7 @@ namespace UnityEngine.InputSystem
         /// </summary>
         public bool IsPressed()
         {
-            return pressed && actionMap.enabled;
+            return pressed && map.enabled;
         }
 
         /// <summary>
@@ -60,7 +59,7 @@ namespace UnityEngine.InputSystem
         /// </summary>
         public void Press()
         {
-            if (actionMap.enabled)
+            if (map.enabled)
             {
                 pressed = true;
                 performed?.Invoke(new CallbackContext());
