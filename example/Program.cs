@@ -88,7 +88,7 @@ namespace Example
             Show("active scene", SceneManager.GetActiveScene().name + Fresh(before), "Level2, fresh input");
 
             Console.WriteLine("9. AsyncLoad, a step each frame");
-            IEnumerator<object> load = (IEnumerator<object>)GeneralFunctions.AsyncLoad("Level3", scene.LoadPanel, scene.Bar, scene.Annotation);
+            System.Collections.IEnumerator load = GeneralFunctions.AsyncLoad("Level3", scene.LoadPanel, scene.Bar, scene.Annotation);
             load.MoveNext();
             string bars = LoadState(scene);
             for (int frame = 0; frame < 4; frame++)
