@@ -17,6 +17,7 @@ namespace Tests
 
             Assert.Equal(1, PlayerPrefs.GetInt("SNIPEUNLOCKED"));
             Assert.True(new WeaponSnipe().IsUnlocked);
+            Assert.True(new WeaponShootgun().IsUnlocked);
             Assert.Equal("butsnipe", scene.ButtonsShown());
         }
 

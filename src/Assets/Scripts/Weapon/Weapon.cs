@@ -31,7 +31,7 @@ namespace Assets.Scripts.Weapon
         /// <summary>
         /// Is the weapon unlocked
         /// </summary>
-        public bool IsUnlocked
+        public virtual bool IsUnlocked
         {
             get { return CheckUnlocked(); }
             private set { isUnlocked = value; }
@@ -115,10 +115,9 @@ namespace Assets.Scripts.Weapon
     class WeaponShootgun : Weapon
     {
         /// <summary>
-        /// This field hides the inherited IsUnlocked only inside this class; through a Weapon
-        /// reference, IsUnlocked still reads the "NONE" key.
+        /// The shotgun has no saved key ("NONE") and is always unlocked.
         /// </summary>
-        private bool IsUnlocked = true;
+        public override bool IsUnlocked => true;
         public WeaponShootgun(int ammo = 20)
         {
             NameUnlocked = "NONE";
