@@ -77,7 +77,7 @@ namespace Assets.InputSystem
                 this.map = map;
             }
 
-            public bool enabled => map.enabled;
+            public bool enabled { get { return map.enabled; } }
 
             public InputActionMap Get()
             {

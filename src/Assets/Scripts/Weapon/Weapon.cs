@@ -117,7 +117,7 @@ namespace Assets.Scripts.Weapon
         /// <summary>
         /// The shotgun has no saved key ("NONE") and is always unlocked.
         /// </summary>
-        public override bool IsUnlocked => true;
+        public override bool IsUnlocked { get { return true; } }
         public WeaponShootgun(int ammo = 20)
         {
             NameUnlocked = "NONE";
