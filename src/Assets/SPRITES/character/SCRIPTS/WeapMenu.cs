@@ -165,12 +165,12 @@ namespace Assets.SPRITES.character.SCRIPTS
         }
 
 
-        private void EnableWeapon(string name, GameObject gameObject)
+        private void EnableWeapon(string name, GameObject button)
         {
             // A missing key reads as 0, so only a stored value of exactly 1 counts as unlocked.
             if (PlayerPrefs.GetInt(name) == 1)
             {
-                gameObject.SetActive(true);
+                button.SetActive(true);
             }
         }
     }
